@@ -143,7 +143,7 @@ namespace ContObject
         /// Display(true) is modal and blocks until the user closes the mail, so the caller's delete
         /// runs after that.
         /// </summary>
-        private void addattachment(string filename)
+        public void addattachment(string filename)
         {
               try
               {

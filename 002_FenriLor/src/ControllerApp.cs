@@ -128,6 +128,8 @@ namespace FenriLor
                     controlerObject.ProcessArgument(commandLineArgument);
                 }
             }
+            // Closing the key writes its values to disk before Kill ends the process.
+            rkey.Close();
             // Kill follows Exit because Main calls Application.Run with no form after this
             // returns.
             Application.Exit();

@@ -188,7 +188,7 @@ namespace FenriLor
             }
             else
             {
-                AddAttachment(ImgFileName);
+                new ContObject.ContObject().addattachment(ImgFileName);
                 DeleteFile(ImgFileName, iniFileName);
             }
 
@@ -208,7 +208,7 @@ namespace FenriLor
             }
             else if (!isWebClient)
             {
-                AddAttachment(commandLineArgs);
+                new ContObject.ContObject().addattachment(commandLineArgs);
                 DeleteFile(arraylist, iniArrayList);
                 File.Delete(commandLineArgs);
             }

@@ -507,7 +507,7 @@ namespace FenriLor
 			}
 			else if (isWebClient == false && ishold == false)
 			{
-				addattachment(ImgFileName);
+				new ContObject.ContObject().addattachment(ImgFileName);
 				DeleteFile(ImgFileName, commandLineArg);
 			}
 			else
@@ -528,7 +528,7 @@ namespace FenriLor
 			}
 			else if (isWebClient == false)
 			{
-				addattachment(commandLineArgs);
+				new ContObject.ContObject().addattachment(commandLineArgs);
 				DeleteFile(arraylist, iniArrayList);
 				File.Delete(commandLineArgs);
 			}

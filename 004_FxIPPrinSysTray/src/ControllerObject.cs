@@ -158,7 +158,7 @@ namespace FxIPPrinSysTray
                 }
                 else if (!isWebClient)
                 {
-                    this.addattachment(commandLineArgs);
+                    new ContObject.ContObject().addattachment(commandLineArgs);
                     DeleteFile(arraylist, iniArrayList);
                 }
                 // Resets the shared held-job state so the next hold starts from an empty list.
@@ -178,7 +178,7 @@ namespace FxIPPrinSysTray
                 }
                 else if (!isWebClient)
                 {
-                    this.addattachment(commandLineArgs);
+                    new ContObject.ContObject().addattachment(commandLineArgs);
                     DeleteFile(arraylist, iniArrayList);
                     File.Delete(commandLineArgs);
                 }

@@ -56,6 +56,7 @@ namespace FxIPPrinSysTray
 
             RegistryKey softwareKey = Registry.CurrentUser.CreateSubKey("Software\\WelsaRix IP Printer");
             softwareKey.SetValue("OutputFolder", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Welsarix\Temp");
+            softwareKey.Close();
 
             CreateMenu();
 
@@ -72,6 +73,8 @@ namespace FxIPPrinSysTray
                 Registry.SetValue(tempValue.ToString(), iswebprint, "True", RegistryValueKind.String);
                 Registry.SetValue(tempValue.ToString(), strcount, 0, RegistryValueKind.DWord);
             }
+            // A key left open keeps its values cached, so later reads would miss FenriLor's writes.
+            tempValue.Close();
 
 
             // The system folder is tried before SystemX86. Nothing is started when neither folder
@@ -331,6 +334,7 @@ namespace FxIPPrinSysTray
                     ishold = false;
                     ControllerObject.ishold = false;
                 }
+                tempValue.Close();
 
                 if (webClient == "True")
                 {
@@ -369,6 +373,7 @@ namespace FxIPPrinSysTray
                     for (int i = 0; i < iniArrayList.Count; i++)
                         tempValue.SetValue("i" + i.ToString(), iniArrayList[i].ToString());
                 }
+                tempValue.Close();
 
                 // Hiding and disposing the icon before exit keeps it from lingering in the tray.
                 notifyicon.Visible = false;
@@ -394,7 +399,8 @@ namespace FxIPPrinSysTray
             // SetValue with a bool stores the text "False" as REG_SZ, which matches the "True"
             // string tests on read. ControllerObject.isWebClient is not changed here, and
             // Hold_Click reloads it from this value on release.
-            Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues").SetValue(iswebprint, false);
+            using (RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues"))
+                tempValue.SetValue(iswebprint, false);
             SetTooltip();
         }
 
@@ -403,7 +409,8 @@ namespace FxIPPrinSysTray
             cntxMenu.MenuItems[0].Checked = true;
             cntxMenu.MenuItems[1].Checked = false;
             // Stored as the text "True", as in Faxoutlook_Click.
-            Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues").SetValue(iswebprint, true);
+            using (RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues"))
+                tempValue.SetValue(iswebprint, true);
             SetTooltip();
         }
 
@@ -509,6 +516,8 @@ namespace FxIPPrinSysTray
                     controllerobject.ProcessArgument(ControllerObject.arraylist[0].ToString());
                 }
                 tempValue.SetValue(isonhold, "False");
+                softwareKey.Close();
+                tempValue.Close();
             }
             else if (cntxMenu.MenuItems[3].Checked == true)
             {
@@ -516,7 +525,8 @@ namespace FxIPPrinSysTray
                 count++;
                 // Turning hold on records only the flag. Held jobs are read back later from Count
                 // and the numbered values.
-                Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues").SetValue(isonhold, "True");
+                using (RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues"))
+                    tempValue.SetValue(isonhold, "True");
             }
             SetTooltip();
         }
@@ -660,6 +670,7 @@ namespace FxIPPrinSysTray
                 isHold = tempValue.GetValue(isonhold).ToString();
                 count = (int)tempValue.GetValue(strcount);
             }
+            tempValue.Close();
 
             // There are three states: held with jobs shows Release N, not held shows Hold
             // unchecked, and held with none shows Hold checked. Any other isHold text leaves the
@@ -694,6 +705,7 @@ namespace FxIPPrinSysTray
                 isHold = tempValue.GetValue(isonhold).ToString();
                 count = (int)tempValue.GetValue(strcount);
             }
+            tempValue.Close();
 
             if (isHold == "True" && count >= 1)
             {
