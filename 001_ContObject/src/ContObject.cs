@@ -121,7 +121,7 @@ namespace ContObject
             System.Diagnostics.Process p = new System.Diagnostics.Process();
             p.StartInfo.Arguments = parameter;
           
-            p.StartInfo.FileName = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\WebPrint.exe";
+            p.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "WebPrint.exe");
             p.Start();
             // Blocking here makes sure the image is deleted only after the helper has exited.
             p.WaitForExit();
@@ -133,7 +133,7 @@ namespace ContObject
 
             System.Diagnostics.Process p = new System.Diagnostics.Process();
             p.StartInfo.Arguments = parameter;
-            p.StartInfo.FileName = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\WebPrint.exe";
+            p.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "WebPrint.exe");
             p.Start();
             p.WaitForExit();
 

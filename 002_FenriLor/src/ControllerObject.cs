@@ -148,7 +148,7 @@ namespace FenriLor
             String argument = "\"" + ImgFileName + "\"";
             Process proc = new Process();
             proc.StartInfo.Arguments = argument;
-            proc.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\WebPrint.exe";
+            proc.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WebPrint.exe");
             proc.Start();
             // Blocks until the tool exits, so the image is not deleted while it is still in use.
             proc.WaitForExit();
@@ -159,7 +159,7 @@ namespace FenriLor
             String argument = "\"" + commandlineArguments + "\"";
             Process proc = new Process();
             proc.StartInfo.Arguments = argument;
-            proc.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\WebPrint.exe";
+            proc.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WebPrint.exe");
             proc.Start();
             proc.WaitForExit();
         }

@@ -131,7 +131,7 @@ namespace FxIPPrinSysTray
 
             Process app = new Process();
             app.StartInfo.Arguments = AppArgs;
-            app.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\WebPrint.exe";
+            app.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WebPrint.exe");
             app.Start();
             // Blocks the calling thread until WebPrint.exe exits, so callers delete the files only
             // after the client has finished with them.
@@ -144,7 +144,7 @@ namespace FxIPPrinSysTray
             String AppArgs = "\"" + commandlineArguments + "\"";
             Process app = new Process();
             app.StartInfo.Arguments = AppArgs;
-            app.StartInfo.FileName = Path.GetDirectoryName(Application.ExecutablePath) + "\\WebPrint.exe";
+            app.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WebPrint.exe");
             app.Start();
             app.WaitForExit();
         }
