@@ -15,11 +15,12 @@ namespace Tests
     public class WebPrintDriver : MarshalByRefObject
     {
         private Form form;
+        private bool answered;
 
         public static WebPrintDriver Start(string file)
         {
             // As for a program, the folder ends with a separator: WebPrint appends file names to it.
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "x").TrimEnd('x');
+            string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             AppDomain domain = AppDomain.CreateDomain("WebPrint", null, new AppDomainSetup
             {
                 ApplicationBase = folder,
@@ -70,11 +71,6 @@ namespace Tests
             Find(name).Text = text;
         }
 
-        public bool Checked(string name)
-        {
-            return ((CheckBox)Find(name)).Checked;
-        }
-
         public void Check(string name, bool value)
         {
             ((CheckBox)Find(name)).Checked = value;
@@ -89,11 +85,6 @@ namespace Tests
         {
             ComboBox combo = (ComboBox)Find(comboBox);
             return combo.Items.Cast<object>().Select(item => combo.GetItemText(item)).ToArray();
-        }
-
-        public void Select(string comboBox, int index)
-        {
-            ((ComboBox)Find(comboBox)).SelectedIndex = index;
         }
 
         public string Locale()
@@ -169,14 +160,12 @@ namespace Tests
             TestEnv.Answer(TestEnv.IsMessageBox, box => { answered = true; box.DialogResult = DialogResult.OK; });
         }
 
-        private bool answered;
-
         public bool Answered()
         {
             return answered;
         }
 
-        /// <summary>Lets the program's own events and timers run for a while, until the condition holds.</summary>
+        /// <summary>Lets the program's own events and timers run for a while.</summary>
         public void Wait(int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
