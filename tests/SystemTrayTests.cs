@@ -126,6 +126,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ReleaseAfterARestartSendsTheQueuedJobOnce()
+        {
+            var job = TestEnv.MakeJob("kept");
+            TestEnv.SetTempValues("False", "True", 1);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(TestEnv.TempValues))
+            {
+                key.SetValue("0", job.Tif);
+                key.SetValue("i0", job.Ini);
+            }
+            tray = new SystemTray();
+            Assert.Equal("Release 1 Document(s)", Item(Hold).Text);
+
+            Item(Hold).PerformClick();
+
+            string mail = Assert.Single(TestEnv.Mails());
+            Assert.Equal(new[] { "kept.tif", "mail.txt" }, Directory.GetFiles(mail).Select(Path.GetFileName).OrderBy(name => name));
+            Assert.False(File.Exists(job.Tif));
+            Assert.Equal(0, TestEnv.TempValue("Count"));
+        }
+
+        [Fact]
         public void AboutShowsTheProgramInAMessageBox()
         {
             tray = new SystemTray();

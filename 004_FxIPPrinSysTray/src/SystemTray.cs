@@ -471,6 +471,10 @@ namespace FxIPPrinSysTray
 
                 if (isHold == "True")
                 {
+                    // CreateMenu loaded the queue at start too: the registry's copy replaces it, so
+                    // no job is sent twice.
+                    ControllerObject.arraylist.Clear();
+                    ControllerObject.iniArrayList.Clear();
                     for (int i = 0; i < count; i++)
                     {
                         ControllerObject.arraylist.Add(tempValue.GetValue(i.ToString()));
