@@ -45,6 +45,8 @@ namespace Tests
 
         private void Open(string file)
         {
+            // As on Windows under a debugger: a control used from another thread than its own throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             form = new WebPrintClient.Form1(new[] { file });
             form.Show();
             Application.DoEvents();

@@ -120,7 +120,7 @@ namespace Tests
             StartServer();
             SaveServers(new fServer("Local", serverUrl, false));
             webPrint = WebPrintDriver.Start(job.Tif);
-            webPrint.SetText("txtLoginUser", "alice");
+            webPrint.SetText("txtLoginUser", "r&d");
 
             webPrint.AnswerMessageBox();
             webPrint.Click("btnLogin");
@@ -132,11 +132,11 @@ namespace Tests
 
             string details = ReceivedJob(30);
             Assert.Contains("path=/printdriver/upload", details);
-            Assert.Contains("xuser=alice", details);
+            Assert.Contains("xuser=r&d", details);
             Assert.Contains("xFileName=fax-1.tif", details);
             string password = details.Split('\n')[2].Trim().Substring("xpass=".Length);
             Assert.NotEqual("s3cret", password);
-            Assert.Equal("s3cret", Secure.FXCDecrypt(password, "alice"));
+            Assert.Equal("s3cret", Secure.FXCDecrypt(password, "r&d"));
             Assert.False(webPrint.Visible("panLogin"));
             Assert.True(webPrint.Visible("webBrowser1"));
         }
@@ -151,6 +151,21 @@ namespace Tests
 
             Assert.False(webPrint.Visible("panLogin"));
             Assert.Contains("path=/printdriverwin/upload", ReceivedJob(30));
+        }
+
+        [Fact]
+        public void WindowsAuthenticationInTheSettingsSendsToTheSettingsServerWithoutServersConfig()
+        {
+            StartServer();
+            File.WriteAllText(ProgramConfig, File.ReadAllText(ProgramConfig)
+                .Replace("key=\"WinsAuth\" value=\"0\"", "key=\"WinsAuth\" value=\"1\"")
+                .Replace("key=\"port\" value=\"80\"", "key=\"port\" value=\"" + new Uri(serverUrl).Port + "\""));
+
+            webPrint = WebPrintDriver.Start(job.Tif);
+            webPrint.AnswerMessageBox();
+
+            Assert.Contains("path=/printdriverwin/upload", ReceivedJob(30));
+            Assert.False(webPrint.Answered());
         }
 
         [Fact]
@@ -178,6 +193,11 @@ namespace Tests
             Assert.Equal("Other", edited.CompanyName);
             Assert.Equal("Bob B", edited.SenderName);
             Assert.Equal("pw1", Secure.FXCDecrypt(edited.FXPass, "bob"));
+
+            webPrint.AnswerDialog("EditFrm", "chkRememberPass=False");
+            webPrint.Click("btnEditP");
+
+            Assert.Equal("", Secure.FXCDecrypt(Assert.Single(SavedProfiles().UserProfile).FXPass, "bob"));
 
             webPrint.AnswerMessageBox();
             webPrint.Click("btnRemoveP");

@@ -71,6 +71,8 @@ namespace WebPrintClient
 
                 timer.Interval = new TimeSpan(0, 0, 1).TotalMilliseconds;
                 timer.Elapsed += new System.Timers.ElapsedEventHandler(this.timer_Elapsed);
+                // Elapsed runs on the form's thread, since it works on the form's controls.
+                timer.SynchronizingObject = this;
 
                 if (this.winsAuth || this.isSSO)
                 {
@@ -186,20 +188,20 @@ namespace WebPrintClient
             try
             {
                 // File upload
-                BinaryReader bReader = new BinaryReader(File.OpenRead(this.filepath));
-
-                byte[] postData = bReader.ReadBytes((Int32)bReader.BaseStream.Length);
+                byte[] postData;
+                using (BinaryReader bReader = new BinaryReader(File.OpenRead(this.filepath)))
+                    postData = bReader.ReadBytes((Int32)bReader.BaseStream.Length);
 
                 UriBuilder uri;
 
                 if (this.winsAuth || this.isSSO)
                 {
-                    uri = new UriBuilder(servers.WelsaRixServer[0].WelsaRixServerUrl + urlWinsPost + "?xuser=" + this.username + "&xpass=" + this.password);
+                    uri = new UriBuilder(WinsServerUrl() + urlWinsPost + "?xuser=" + HttpUtility.UrlEncode(this.username) + "&xpass=" + HttpUtility.UrlEncode(this.password));
                 }
                 else
                 {
                     fServer localServer = this.cboLoginServer.SelectedItem as fServer;
-                    uri = new UriBuilder(localServer.WelsaRixServerUrl + urlPost + "?xuser=" + this.username + "&xpass=" + this.password);
+                    uri = new UriBuilder(localServer.WelsaRixServerUrl + urlPost + "?xuser=" + HttpUtility.UrlEncode(this.username) + "&xpass=" + HttpUtility.UrlEncode(this.password));
                 }
 
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls |
@@ -224,20 +226,14 @@ namespace WebPrintClient
                     req.ImpersonationLevel = TokenImpersonationLevel.None;             
                 }
 
-                Stream _webstream = req.GetRequestStream();
-
-                _webstream.Write(postData, 0, postData.Length);
-                _webstream.Close();
+                using (Stream _webstream = req.GetRequestStream())
+                    _webstream.Write(postData, 0, postData.Length);
 
                 ServicePointManager.Expect100Continue = false;
                 // Get response
-                HttpWebResponse response = (HttpWebResponse)req.GetResponse();
-                StreamReader reader2 = new StreamReader(response.GetResponseStream());
-
-                line = reader2.ReadToEnd();
-                response.Close();
-                reader2.Close();
-                bReader.Close();
+                using (HttpWebResponse response = (HttpWebResponse)req.GetResponse())
+                using (StreamReader reader2 = new StreamReader(response.GetResponseStream()))
+                    line = reader2.ReadToEnd();
             }
             catch (Exception ex)
             {
@@ -260,14 +256,14 @@ namespace WebPrintClient
             {
                 if (winsAuth || isSSO)
                 {
-                    url = servers.WelsaRixServer[0].WelsaRixServerUrl + "/printdriverwin/" + resp.Substring(0, resp.IndexOf("\r\n")) +
-                          "&raw=" + this.raw + "&company=" + companyname + "&sender=" + sendername + "&lang=" + locale;
+                    url = WinsServerUrl() + "/printdriverwin/" + resp.Substring(0, resp.IndexOf("\r\n")) +
+                          "&raw=" + this.raw + "&company=" + HttpUtility.UrlEncode(companyname, System.Text.Encoding.UTF8) + "&sender=" + HttpUtility.UrlEncode(sendername, System.Text.Encoding.UTF8) + "&lang=" + locale;
                 }
                 else
                 {
                     fServer localServer = this.cboLoginServer.SelectedItem as fServer;
                     url = localServer.WelsaRixServerUrl + "/printdriver/" + resp.Substring(0, resp.IndexOf("\r\n")) +
-                          "&raw=" + this.raw + "&company=" + companyname + "&sender=" + HttpUtility.UrlEncode(sendername, System.Text.Encoding.UTF8) + "&lang=" + locale;
+                          "&raw=" + this.raw + "&company=" + HttpUtility.UrlEncode(companyname, System.Text.Encoding.UTF8) + "&sender=" + HttpUtility.UrlEncode(sendername, System.Text.Encoding.UTF8) + "&lang=" + locale;
                 }
 
                 url = url.Replace(@"\", "\\\\");
@@ -284,6 +280,16 @@ namespace WebPrintClient
                 
             }
 
+        }
+
+        // The first server of FXServers.config; without that file, the server of the settings.
+        private string WinsServerUrl()
+        {
+            if (servers.WelsaRixServer.Count > 0)
+            {
+                return servers.WelsaRixServer[0].WelsaRixServerUrl;
+            }
+            return (ssl.Equals("1") ? "https://" : "http://") + this.welsarixserver + ":" + this.port;
         }
         #endregion
 
@@ -376,7 +382,7 @@ namespace WebPrintClient
                         this.chkisRaw.Checked = false;
                     }
 
-                    if (this.autoclose.Equals("1"))
+                    if (this.autoclose)
                     {
                         this.chkAutoClose.Checked = true;
                     }
@@ -893,7 +899,7 @@ namespace WebPrintClient
                     new_profile.SavePassword = savepass;
                     new_profile.AutoClose = autoclose;
                     new_profile.ManualRawFax = rawfax;
-                    new_profile.FXPass = Secure.FXCEncrypt(this.txtPass.Text.Trim(), this.txtUser.Text.Trim());
+                    new_profile.FXPass = Secure.FXCEncrypt(savepass ? this.txtPass.Text.Trim() : string.Empty, this.txtUser.Text.Trim());
 
                     this.profiles.UserProfile.Add(new_profile);
 
@@ -948,7 +954,7 @@ namespace WebPrintClient
                     edit_profile.SavePassword = savepass;
                     edit_profile.ManualRawFax = rawfax;
                     edit_profile.AutoClose = autoclose;
-                    edit_profile.FXPass = Secure.FXCEncrypt(this.txtPass.Text.Trim(), this.txtUser.Text.Trim());
+                    edit_profile.FXPass = Secure.FXCEncrypt(savepass ? this.txtPass.Text.Trim() : string.Empty, this.txtUser.Text.Trim());
 
                     //remove the old one
                     this.profiles.UserProfile.Remove(this.comEditPro.SelectedItem as fProfile);
