@@ -71,7 +71,8 @@ namespace FenriLor
         {
             try
             {
-                File.Delete(fileName);
+                if (!String.IsNullOrEmpty(fileName))
+                    File.Delete(fileName);
                 if (!String.IsNullOrEmpty(iniFileName))
                     File.Delete(iniFileName);
             }
@@ -152,6 +153,7 @@ namespace FenriLor
             proc.Start();
             // Blocks until the tool exits, so the image is not deleted while it is still in use.
             proc.WaitForExit();
+            proc.Dispose();
         }
 
         private void LoadWebClient(String commandlineArguments)
@@ -162,6 +164,7 @@ namespace FenriLor
             proc.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WebPrint.exe");
             proc.Start();
             proc.WaitForExit();
+            proc.Dispose();
         }
 
         public void ProcessArgument(String commandLineArgs)

@@ -31,6 +31,7 @@ namespace FenriLor
             // a newly created one that it now owns.
             eventWaitHandle = null;
             bool res;
+            bool createdNew;
             var runOnceEvent = false;
             try
             {
@@ -49,10 +50,10 @@ namespace FenriLor
             }
             else
             {
-                // Creating the named event marks this process as the first instance. The
-                // check-then-create sequence is not atomic between processes.
-                eventWaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, InstanceName);
-                res = false;
+                // Creating the named event marks this process as the first instance, unless
+                // another process created it since the check above.
+                eventWaitHandle = new EventWaitHandle(false, EventResetMode.AutoReset, InstanceName, out createdNew);
+                res = !createdNew;
             }
 
             return res;

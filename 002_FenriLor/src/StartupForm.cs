@@ -98,6 +98,7 @@ namespace FenriLor
 					cntxMenu.MenuItems[2].Checked = false;
 					ishold = false;
 				}
+				regKey.Close();
 				if (web == "True")
 				{
 					cntxMenu.MenuItems[0].Checked = true;
@@ -154,7 +155,7 @@ namespace FenriLor
 				}
 				else if (arraylist.Count == 1)
 				{
-					ProcessArgument(arraylist[0].ToString());
+					ProcessArgument(arraylist[0].ToString(), 1);
 				}
 			}
 			else
@@ -182,6 +183,9 @@ namespace FenriLor
 			{
 				RegistryKey regKey = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues");
 				regKey.SetValue("OutputFolder", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
+				regKey.SetValue("IswebClient", isWebClient.ToString());
+				regKey.SetValue("isOnHold", cntxMenu.MenuItems[2].Checked.ToString());
+				regKey.SetValue("Count", arraylist.Count, RegistryValueKind.DWord);
 				if (cntxMenu.MenuItems[2].Checked)
 				{
 					for (int i = 0; i < arraylist.Count; i++)
@@ -193,6 +197,7 @@ namespace FenriLor
 						regKey.SetValue("i" + i.ToString(), iniArrayList[i].ToString());
 					}
 				}
+				regKey.Close();
 				notifyicon.Visible = false;
 				notifyicon.Dispose();
 				Application.Exit();
@@ -247,7 +252,7 @@ namespace FenriLor
 									{
 										if (original.PixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
 										{
-											original = ConvertToRGB(original);
+											using (Bitmap oneBit = original) original = ConvertToRGB(oneBit);
 										}
 										original.RotateFlip(RotateFlipType.Rotate90FlipNone);
 									}
@@ -347,6 +352,7 @@ namespace FenriLor
 			if (img.Height != JBIG_height || img.Width != JBIG_width)
 			{
 				//we are not the standard fax image size
+				scaled.Dispose();
 				scaled = new Bitmap(JBIG_width, JBIG_height);
 				scaled.SetResolution(hRes, vRes);
 				//W/O this it woud look really bad.
@@ -443,7 +449,7 @@ namespace FenriLor
 
 						threshold = r.Next(4);
                         //three bit mask
-                        bool whiteMask0 = (((sourceBits[sourceIndex] & mask0) == mask0) || ((sourceBits[sourceIndex + 1] & mask0) == mask0) || ((sourceBits[sourceIndex] & mask0) == mask0));
+                        bool whiteMask0 = (((sourceBits[sourceIndex] & mask0) == mask0) || ((sourceBits[sourceIndex + 1] & mask0) == mask0) || ((sourceBits[sourceIndex + 2] & mask0) == mask0));
                         bool whiteMask1 = ((sourceBits[sourceIndex + 1] & sourceBits[sourceIndex + 2] & mask1[threshold]) == mask1[threshold]);
 						bool whiteMask2 = ((sourceBits[sourceIndex] & sourceBits[sourceIndex + 1] & sourceBits[sourceIndex + 2] & mask1[threshold]) == mask1[threshold]);
 						if (whiteMask0 || (whiteMask1 && (toggle_b || toggle_a)) || whiteMask2)
@@ -545,6 +551,7 @@ namespace FenriLor
 			downloader.StartInfo.Arguments = arguments;
 			downloader.Start();
 			downloader.WaitForExit();
+			downloader.Dispose();
 		}
 
 		private void LoadWebClient(string commandlineArguments)
@@ -555,6 +562,7 @@ namespace FenriLor
 			downloader.StartInfo.Arguments = arguments;
 			downloader.Start();
 			downloader.WaitForExit();
+			downloader.Dispose();
 		}
 		int LoadValueFromIni(string szIniFileName, string szKeyName, string szValueName)
 		{
@@ -589,7 +597,8 @@ namespace FenriLor
 		{
 			try
 			{
-				File.Delete(fileName);
+				if (!string.IsNullOrEmpty(fileName))
+					File.Delete(fileName);
 				if (!string.IsNullOrEmpty(iniFileName))
 				{
 					File.Delete(iniFileName);
@@ -607,7 +616,6 @@ namespace FenriLor
 			{
 				for (int i = 0; i < arraylist.Count; i++)
 				{
-					MessageBox.Show(arraylist[1].ToString());
 					DeleteFile(arraylist[i].ToString(), iniArrayList[i].ToString());
 				}
 			}
@@ -635,7 +643,11 @@ namespace FenriLor
 
 				case def_TagWndMsgID:
 					{
-						LoadInfoFromIni(Clipboard.GetData(def_ClipboardFormat).ToString());
+						object clipboardData = Clipboard.GetData(def_ClipboardFormat);
+						if (clipboardData != null)
+						{
+							ProcessArgument(clipboardData.ToString());
+						}
 						break;
 					}
 
