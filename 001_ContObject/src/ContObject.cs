@@ -125,6 +125,7 @@ namespace ContObject
             p.Start();
             // Blocking here makes sure the image is deleted only after the helper has exited.
             p.WaitForExit();
+            p.Dispose();
 
         }
         private void LoadWebClient(string commandlineArguments)
@@ -136,6 +137,7 @@ namespace ContObject
             p.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "WebPrint.exe");
             p.Start();
             p.WaitForExit();
+            p.Dispose();
 
         }
 
@@ -208,14 +210,15 @@ namespace ContObject
         }
 
         /// <summary>
-        /// The settings file is deleted only when a name is given. IOException is ignored, and
-        /// other exceptions reach the caller.
+        /// Each file is deleted only when a name is given. IOException is ignored, and other
+        /// exceptions reach the caller.
         /// </summary>
         private void DeleteFile(string fileName, string iniFileName)
         {
             try
             {
-                File.Delete(fileName);
+                if (!string.IsNullOrEmpty(fileName))
+                    File.Delete(fileName);
                 // If deleting the image throws, this line is skipped, so the settings file stays.
                 if (!string.IsNullOrEmpty(iniFileName))
                     File.Delete(iniFileName);

@@ -12,8 +12,9 @@ namespace UninstallVirtulPrinter
 			try
 			{
 				// The three deletions share one try, so the first failure (for example a missing
-				// key) skips the rest; DeleteSubKey throws when a key has subkeys or is absent.
-				Registry.LocalMachine.DeleteSubKey("Software\\WelsaRix IP Printer");
+				// per-user key) skips the rest; DeleteSubKey throws when a key has subkeys or is
+				// absent, but a machine-wide key that is already gone is no failure.
+				Registry.LocalMachine.DeleteSubKey("Software\\WelsaRix IP Printer", false);
 				Registry.CurrentUser.DeleteSubKey("Software\\FenriLorTempValues");
 				Registry.CurrentUser.DeleteSubKey("Software\\WelsaRix IP Printer");
 			}

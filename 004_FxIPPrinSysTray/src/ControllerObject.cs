@@ -72,8 +72,10 @@ namespace FxIPPrinSysTray
             try
             {
                     // An IOException here skips the ini delete and leaves both files on disk. A
-                    // file that does not exist is not an error for File.Delete.
-                    File.Delete(fileName);
+                    // file that does not exist is not an error for File.Delete, and a job without
+                    // an image has no image to delete.
+                    if (!String.IsNullOrEmpty(fileName))
+                        File.Delete(fileName);
                     if (!String.IsNullOrEmpty(iniFileName))
                         File.Delete(iniFileName);
             }
@@ -136,6 +138,7 @@ namespace FxIPPrinSysTray
             // Blocks the calling thread until WebPrint.exe exits, so callers delete the files only
             // after the client has finished with them.
             app.WaitForExit();
+            app.Dispose();
         }
 
         private void LoadWebClient(string commandlineArguments)
@@ -147,6 +150,7 @@ namespace FxIPPrinSysTray
             app.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "WebPrint.exe");
             app.Start();
             app.WaitForExit();
+            app.Dispose();
         }
 
         public void ProcessArgument(string commandLineArgs)

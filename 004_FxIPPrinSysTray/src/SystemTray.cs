@@ -197,14 +197,14 @@ namespace FxIPPrinSysTray
                     // Potentially add dither for walues less than ditherThreshold............
                     if ((sourceBuffer[srcIndex] & ditherThreshold) == ditherThreshold ||
                       (sourceBuffer[srcIndex + 1] & ditherThreshold) == ditherThreshold ||
-                      (sourceBuffer[srcIndex] & ditherThreshold) == ditherThreshold ||
+                      (sourceBuffer[srcIndex + 2] & ditherThreshold) == ditherThreshold ||
                       ((sourceBuffer[srcIndex + 1] & sourceBuffer[srcIndex + 2]
                         & ditherMasks[maskIndex]) == ditherMasks[maskIndex] &&
                         (ditherRow || ditherColumn))||
                       (sourceBuffer[srcIndex] & sourceBuffer[srcIndex + 1] & sourceBuffer[srcIndex + 2]
                         & ditherMasks[maskIndex]) == ditherMasks[maskIndex])
                     {
-                        // Example: a blue or green byte of 0xF0 masks to 0xE0 and is white
+                        // Example: a blue, green or red byte of 0xF0 masks to 0xE0 and is white
                         // outright. A byte of 0xD0 masks to 0xC0 and turns white only if a random
                         // mask test passes.
                         pixel += (byte)bit;
@@ -564,6 +564,8 @@ namespace FxIPPrinSysTray
             {
                 for (int i = 0; i < inputs.Length; i++)
                 {
+                    if (src != null)
+                        src.Dispose();
                     src = (Bitmap)Image.FromFile(inputs[i].Trim());
 
                     var frameDimension = new FrameDimension(src.FrameDimensionsList[0]);
@@ -585,7 +587,7 @@ namespace FxIPPrinSysTray
                                     if (srcISLD.Height < srcISLD.Width)
                                     {
                                         if (srcISLD.PixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
-                                            srcISLD = ConvertToRGB(srcISLD);
+                                            using (Bitmap oneBit = srcISLD) srcISLD = ConvertToRGB(oneBit);
                                         srcISLD.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                     }
                                 }
@@ -751,6 +753,7 @@ namespace FxIPPrinSysTray
             // aspect ratio. A matching size is returned as a clone the caller owns.
             if (img.Height != destHeight || img.Width != destWidth)
             {
+                outputImage.Dispose();
                 outputImage = new Bitmap(destWidth, destHeight);
                 outputImage.SetResolution(hRes, vRes);
 
