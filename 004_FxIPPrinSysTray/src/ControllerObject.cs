@@ -91,19 +91,19 @@ namespace FxIPPrinSysTray
 
         private int LoadFilesFromIni(String szIniFileName, String szKeyName)
         {
-            StringBuilder sbunLine = new StringBuilder(1024);
-            String szNameGet = "FileCount";
+            StringBuilder szValue = new StringBuilder(1024);
+            String szValueName = "FileCount";
 
-            int ncount = GetPrivateProfileInt(szKeyName, szNameGet, 0, szIniFileName);
+            int ncount = GetPrivateProfileInt(szKeyName, szValueName, 0, szIniFileName);
 
             // Reads keys File0 to File{ncount-1}. Each pass overwrites ImgFileName, so only the
             // last entry survives. A missing FileCount gives 0 and leaves ImgFileName unchanged.
             for (int i = 0; i < ncount; i++)
             {
-                szNameGet = "File" + i.ToString();
+                szValueName = "File" + i.ToString();
                 // Values longer than 1023 characters are cut to fit the 1024-character buffer.
-                GetPrivateProfileString(szKeyName, szNameGet, "", sbunLine, 1024, szIniFileName);
-                ImgFileName = sbunLine.ToString();
+                GetPrivateProfileString(szKeyName, szValueName, "", szValue, 1024, szIniFileName);
+                ImgFileName = szValue.ToString();
             }
 
             return ncount;
@@ -116,12 +116,12 @@ namespace FxIPPrinSysTray
 
         private int LoadValueFromIni(String szIniFileName, String szKeyName, String szValueName)
         {
-            StringBuilder sbunLine = new StringBuilder(1024);
+            StringBuilder szValue = new StringBuilder(1024);
 
             // n is the number of characters copied. A missing value yields 0 and sets ImgFileName
             // to empty.
-            int n = GetPrivateProfileString(szKeyName, szValueName, "", sbunLine, 1024, szIniFileName);
-            ImgFileName = sbunLine.ToString();
+            int n = GetPrivateProfileString(szKeyName, szValueName, "", szValue, 1024, szIniFileName);
+            ImgFileName = szValue.ToString();
             return n;
         }
 

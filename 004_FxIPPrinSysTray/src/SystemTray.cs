@@ -24,16 +24,16 @@ namespace FxIPPrinSysTray
     {
         public string fileName = string.Empty;
         ControllerObject controllerobject = new ControllerObject();
-        long _hRes = (long)100;
-        long _vRes = (long)100;
-        long _Compression = 3;
+        long _hRes = 100;
+        long _vRes = 100;
+        long _Compression = (long)EncoderValue.CompressionCCITT3;
         public ContextMenu cntxMenu = new ContextMenu();
         public NotifyIcon notifyicon = new NotifyIcon();
         string isHold = "False";
         string isWebClient = "True";
-        string isonhold = "isOnHold";
-        string iswebprint = "IswebClient";
-        string strcount = "Count";
+        string onHoldValueName = "isOnHold";
+        string webClientValueName = "IswebClient";
+        string countValueName = "Count";
         ArrayList arraylist = new ArrayList();
         ArrayList iniArrayList = new ArrayList();
         private int count = 0;
@@ -69,9 +69,9 @@ namespace FxIPPrinSysTray
             {
                 // tempValue.ToString() is the full key name starting with HKEY_CURRENT_USER, which
                 // is the form Registry.SetValue expects.
-                Registry.SetValue(tempValue.ToString(), isonhold, "False", RegistryValueKind.String);
-                Registry.SetValue(tempValue.ToString(), iswebprint, "True", RegistryValueKind.String);
-                Registry.SetValue(tempValue.ToString(), strcount, 0, RegistryValueKind.DWord);
+                Registry.SetValue(tempValue.ToString(), onHoldValueName, "False", RegistryValueKind.String);
+                Registry.SetValue(tempValue.ToString(), webClientValueName, "True", RegistryValueKind.String);
+                Registry.SetValue(tempValue.ToString(), countValueName, 0, RegistryValueKind.DWord);
             }
             // A key left open keeps its values cached, so later reads would miss FenriLor's writes.
             tempValue.Close();
@@ -111,7 +111,6 @@ namespace FxIPPrinSysTray
             // If original bitmap is not already in 32 BPP, ARGB format, then convert
             if (original.PixelFormat != System.Drawing.Imaging.PixelFormat.Format32bppArgb)
             {
-                source = null;
                 source = new Bitmap(original.Width, original.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 // Matching the resolution first keeps DrawImageUnscaled at one source pixel per
                 // target pixel.
@@ -171,20 +170,20 @@ namespace FxIPPrinSysTray
             Random random = new Random();
 
             // Iterate scan lines
-            for (int y = 0; y < (int)height; y++)
+            for (int y = 0; y < height; y++)
             {
                 // Each row restarts at its own stride offset, so the padding bytes in
                 // bitonalBuffer stay zero.
                 srcIndex = y * sourceData.Stride;
                 dstIndex = y * bitonalData.Stride;
-                pixel = (byte)0;
+                pixel = 0;
                 bit = 0x80;
                 // ditherRow and ditherColumn flip every row and pixel, so the green-and-red mask
                 // test applies everywhere except one pixel in each 2×2 block.
                 ditherRow = !ditherRow;
 
                 // Iterate pixels in scan lines
-                for (int x = 0; x < (int)width; x++)
+                for (int x = 0; x < width; x++)
                 {
                     // Toggle dither each pixel
                     ditherColumn = !ditherColumn;
@@ -215,7 +214,7 @@ namespace FxIPPrinSysTray
                     {
                         bitonalBuffer[dstIndex] = pixel;
                         dstIndex++;
-                        pixel = (byte)0;
+                        pixel = 0;
                         bit = 0x80;
                     }
                     else
@@ -299,11 +298,11 @@ namespace FxIPPrinSysTray
                 // before the seeding, so the local defaults above apply.
                 if (tempValue.ValueCount > 1)
                 {
-                    webClient = tempValue.GetValue(iswebprint).ToString();
-                    hold = tempValue.GetValue(isonhold).ToString();
+                    webClient = tempValue.GetValue(webClientValueName).ToString();
+                    hold = tempValue.GetValue(onHoldValueName).ToString();
                     // The unboxing cast needs a DWORD, and a string Count would throw
                     // InvalidCastException.
-                    count = (int)tempValue.GetValue(strcount);
+                    count = (int)tempValue.GetValue(countValueName);
                     isHold = hold;
                 }
 
@@ -400,7 +399,7 @@ namespace FxIPPrinSysTray
             // string tests on read. ControllerObject.isWebClient is not changed here, and
             // Hold_Click reloads it from this value on release.
             using (RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues"))
-                tempValue.SetValue(iswebprint, false);
+                tempValue.SetValue(webClientValueName, false);
             SetTooltip();
         }
 
@@ -410,7 +409,7 @@ namespace FxIPPrinSysTray
             cntxMenu.MenuItems[1].Checked = false;
             // Stored as the text "True", as in Faxoutlook_Click.
             using (RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues"))
-                tempValue.SetValue(iswebprint, true);
+                tempValue.SetValue(webClientValueName, true);
             SetTooltip();
         }
 
@@ -446,19 +445,17 @@ namespace FxIPPrinSysTray
             Guid g = Guid.NewGuid();
             // A fresh GUID name on each click keeps a merged file from overwriting an earlier one.
             // It is used only when more than one job is merged.
-            string outputfile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Welsarix\Temp\" + g + ".tif"; ;
+            string outputfile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Welsarix\Temp\" + g + ".tif";
             if (!(cntxMenu.MenuItems[3].Checked))// is unchecked... Meaning user wants to release the option now...
             {
-                RegistryKey softwareKey = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues");
-
                 RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues");
                 if (tempValue.ValueCount > 1)
                 {
-                    isWebClient = tempValue.GetValue(iswebprint).ToString();
-                    isHold = tempValue.GetValue(isonhold).ToString();
-                    count = (int)tempValue.GetValue(strcount);
+                    isWebClient = tempValue.GetValue(webClientValueName).ToString();
+                    isHold = tempValue.GetValue(onHoldValueName).ToString();
+                    count = (int)tempValue.GetValue(countValueName);
                     // Hold is cleared in the registry before the jobs are sent.
-                    tempValue.SetValue(isonhold, "False");
+                    tempValue.SetValue(onHoldValueName, "False");
                 }
                 if (isWebClient == "True")
                 {
@@ -492,8 +489,6 @@ namespace FxIPPrinSysTray
                 // is sent as it is, and with none nothing is sent.
                 if (ControllerObject.arraylist.Count > 1)
                 {
-                    ControllerObject.arraylist.ToArray();
-
                     string[] stringArray = (string[])ControllerObject.arraylist.ToArray(typeof(string));
 
                     this.JoinTiff(stringArray, outputfile, false);
@@ -519,8 +514,7 @@ namespace FxIPPrinSysTray
                     }
                     controllerobject.ProcessArgument(ControllerObject.arraylist[0].ToString());
                 }
-                tempValue.SetValue(isonhold, "False");
-                softwareKey.Close();
+                tempValue.SetValue(onHoldValueName, "False");
                 tempValue.Close();
             }
             else if (cntxMenu.MenuItems[3].Checked == true)
@@ -530,24 +524,24 @@ namespace FxIPPrinSysTray
                 // Turning hold on records only the flag. Held jobs are read back later from Count
                 // and the numbered values.
                 using (RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues"))
-                    tempValue.SetValue(isonhold, "True");
+                    tempValue.SetValue(onHoldValueName, "True");
             }
             SetTooltip();
         }
 
         public void JoinTiff(string[] inputs, string output, bool manipulateTif)
         {
-            // _Compression 3 is EncoderValue.CompressionCCITT3, which the TIFF encoder accepts
+            // _Compression is EncoderValue.CompressionCCITT3, which the TIFF encoder accepts
             // only for 1bpp images, so every page is made bitonal before it is saved.
-            EncoderParameters ep1 = new EncoderParameters(2);
-            ep1.Param[0] = new EncoderParameter(Encoder.Compression, _Compression);
+            EncoderParameters firstPageParams = new EncoderParameters(2);
+            firstPageParams.Param[0] = new EncoderParameter(Encoder.Compression, _Compression);
             // The first page opens the file with MultiFrame, later pages are appended with
             // FrameDimensionPage, and Flush closes it. The file is incomplete until the flush.
-            ep1.Param[1] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
+            firstPageParams.Param[1] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.MultiFrame);
 
-            EncoderParameters ep2 = new EncoderParameters(2);
-            ep2.Param[0] = new EncoderParameter(Encoder.Compression, _Compression);
-            ep2.Param[1] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
+            EncoderParameters nextPageParams = new EncoderParameters(2);
+            nextPageParams.Param[0] = new EncoderParameter(Encoder.Compression, _Compression);
+            nextPageParams.Param[1] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.FrameDimensionPage);
 
             EncoderParameters epFlush = new EncoderParameters(1);
             epFlush.Param[0] = new EncoderParameter(Encoder.SaveFlag, (long)EncoderValue.Flush);
@@ -557,7 +551,7 @@ namespace FxIPPrinSysTray
             Bitmap bmp = null;
             Bitmap src = null;
             Bitmap dest = null;
-            Bitmap srcISLD = null;
+            Bitmap page = null;
             Bitmap monochrome = null;
 
             try
@@ -576,22 +570,22 @@ namespace FxIPPrinSysTray
                         try
                         {
                             src.SelectActiveFrame(FrameDimension.Page, j);
-                            srcISLD = src.Clone() as Bitmap;
+                            page = src.Clone() as Bitmap;
                             if (manipulateTif)
                             {
                                 // When vertical resolution is at least horizontal and the page is
                                 // wider than tall, it is turned a quarter turn clockwise to
                                 // portrait.
-                                if (srcISLD.VerticalResolution > srcISLD.HorizontalResolution || srcISLD.VerticalResolution == srcISLD.HorizontalResolution)
+                                if (page.VerticalResolution > page.HorizontalResolution || page.VerticalResolution == page.HorizontalResolution)
                                 {
-                                    if (srcISLD.Height < srcISLD.Width)
+                                    if (page.Height < page.Width)
                                     {
-                                        if (srcISLD.PixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
-                                            using (Bitmap oneBit = srcISLD) srcISLD = ConvertToRGB(oneBit);
-                                        srcISLD.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                                        if (page.PixelFormat == System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
+                                            using (Bitmap oneBit = page) page = ConvertToRGB(oneBit);
+                                        page.RotateFlip(RotateFlipType.Rotate90FlipNone);
                                     }
                                 }
-                                dest = ScaleImage(srcISLD, _hRes, _vRes);
+                                dest = ScaleImage(page, _hRes, _vRes);
                                 if (dest.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
                                 {
                                     monochrome = ConvertToBitonal(dest);
@@ -602,10 +596,10 @@ namespace FxIPPrinSysTray
 
                             else // Collate the TIF pages
                             {
-                                if (srcISLD.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
-                                    monochrome = ConvertToBitonal(srcISLD);
+                                if (page.PixelFormat != System.Drawing.Imaging.PixelFormat.Format1bppIndexed)
+                                    monochrome = ConvertToBitonal(page);
                                 else
-                                    monochrome = srcISLD.Clone() as Bitmap;
+                                    monochrome = page.Clone() as Bitmap;
                                 // dest and monochrome are one bitmap here, and disposing it twice
                                 // in finally is harmless.
                                 dest = monochrome;
@@ -618,11 +612,11 @@ namespace FxIPPrinSysTray
                                 // whole file, so each page bitmap can be disposed after it is
                                 // added.
                                 bmp = monochrome.Clone() as Bitmap;
-                                bmp.Save(output, ic, ep1);
+                                bmp.Save(output, ic, firstPageParams);
                             }
                             else
                             {
-                                bmp.SaveAdd(monochrome, ep2);
+                                bmp.SaveAdd(monochrome, nextPageParams);
                             }
                         }
                         catch (Exception ex)
@@ -631,9 +625,9 @@ namespace FxIPPrinSysTray
                         }
                         finally
                         {
-                            if (srcISLD != null)
+                            if (page != null)
                             {
-                                srcISLD.Dispose();
+                                page.Dispose();
                             }
                             if (monochrome != null)
                             {
@@ -673,8 +667,8 @@ namespace FxIPPrinSysTray
             // With a ValueCount of 1 or less, the last isHold and count read are kept.
             if (tempValue.ValueCount > 1)
             {
-                isHold = tempValue.GetValue(isonhold).ToString();
-                count = (int)tempValue.GetValue(strcount);
+                isHold = tempValue.GetValue(onHoldValueName).ToString();
+                count = (int)tempValue.GetValue(countValueName);
             }
             tempValue.Close();
 
@@ -708,8 +702,8 @@ namespace FxIPPrinSysTray
             RegistryKey tempValue = Registry.CurrentUser.CreateSubKey("Software\\FenriLorTempValues");
             if (tempValue.ValueCount > 1)
             {
-                isHold = tempValue.GetValue(isonhold).ToString();
-                count = (int)tempValue.GetValue(strcount);
+                isHold = tempValue.GetValue(onHoldValueName).ToString();
+                count = (int)tempValue.GetValue(countValueName);
             }
             tempValue.Close();
 
@@ -735,11 +729,11 @@ namespace FxIPPrinSysTray
         {
             // 8.3 by 11.7 inches at hRes and vRes dots per inch sets the page size. The result
             // depends only on the resolutions, not on img.
-            SizeF letterSize = new SizeF((float)8.3, (float)11.7);
+            SizeF letterSize = new SizeF(8.3f, 11.7f);
 
             Size sz = new Size((int)(letterSize.Width * hRes), (int)(letterSize.Height * vRes));
-            int imageWidth = (int)sz.Width;
-            int imageHeight = (int)sz.Height;
+            int imageWidth = sz.Width;
+            int imageHeight = sz.Height;
 
             // 1728 pixels is the standard fax scan-line width. At 100 dpi the page is 830 by 1170,
             // the ratio is 1728/830 ≈ 2.082, and destHeight = (int)(1170 × 2.082) = 2435.
@@ -785,11 +779,11 @@ namespace FxIPPrinSysTray
             {
                 if (count > 0)
                 {
-                    notifyicon.Text = (notifyicon.Text + ", (" + count.ToString() + " documents ready)");
+                    notifyicon.Text = notifyicon.Text + ", (" + count.ToString() + " documents ready)";
                 }
                 else
                 {
-                    notifyicon.Text = (notifyicon.Text + ", (Hold)");
+                    notifyicon.Text = notifyicon.Text + ", (Hold)";
                 }
             }
         }        
