@@ -13,32 +13,32 @@ namespace FenriLor
     /// </summary>
     class ControllerApp
     {
-        private static volatile ControllerApp controlerApp;
+        private static volatile ControllerApp controllerApp;
         private static object syncRoot = new Object();
 
 
         public String fileName = String.Empty;
         public String iniFileName = String.Empty;
 
-        ControllerObject controlerObject = new ControllerObject();
+        ControllerObject controllerObject = new ControllerObject();
 
         public static ControllerApp Instance
         {
             get
             {
-                if (controlerApp == null)
+                if (controllerApp == null)
                 {
                     // Double-checked locking: the volatile field lets the unlocked null test see a
                     // fully built instance, and the lock keeps two threads from both constructing
                     // one.
                     lock (syncRoot)
                     {
-                        if (controlerApp == null)
-                            controlerApp = new ControllerApp();
+                        if (controllerApp == null)
+                            controllerApp = new ControllerApp();
                     }
                 }
 
-                return controlerApp;
+                return controllerApp;
             }
         }
         public ControllerApp()
@@ -95,11 +95,11 @@ namespace FenriLor
                 ControllerObject.count = ControllerObject.arraylist.Count;
                 if (String.IsNullOrEmpty(commandLineArgument))
                 {
-                    controlerObject.Dummy();
+                    controllerObject.Dummy();
                 }
                 else
                 {
-                    controlerObject.ProcessArgument(commandLineArgument);
+                    controllerObject.ProcessArgument(commandLineArgument);
                 }
                 // Write the queue back, including any job just added, so the next run can pick it
                 // up.
@@ -121,11 +121,11 @@ namespace FenriLor
             {
                 if (String.IsNullOrEmpty(commandLineArgument))
                 {
-                    controlerObject.Dummy();
+                    controllerObject.Dummy();
                 }
                 else
                 {
-                    controlerObject.ProcessArgument(commandLineArgument);
+                    controllerObject.ProcessArgument(commandLineArgument);
                 }
             }
             // Closing the key writes its values to disk before Kill ends the process.

@@ -138,7 +138,7 @@ namespace FenriLor
             var stringBuilder = new StringBuilder(1024);
 
             int result = GetPrivateProfileString(szKeyName, szValueName, "", stringBuilder, 1024, szIniFileName);
-            ImgFileName = stringBuilder.ToString(); ;
+            ImgFileName = stringBuilder.ToString();
 
             return result;
         }

@@ -67,14 +67,14 @@ namespace FenriLor
             ChannelServices.RegisterChannel(ipcChannel);
 
             // Create an instance of the object that is on the server.
-            ControllerObject testInstance = (ControllerObject)Activator.GetObject(typeof(ControllerObject),
+            ControllerObject remoteController = (ControllerObject)Activator.GetObject(typeof(ControllerObject),
             "ipc://" + IpcServerName + "/RemoteService");
 
             // GetObject returns a proxy without contacting the server, so a missing server shows
             // up on the call below, not in this check.
-            if (testInstance != null)
+            if (remoteController != null)
             {
-                testInstance.ProcessArgument(value);
+                remoteController.ProcessArgument(value);
             }
             else
             {

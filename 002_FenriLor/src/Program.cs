@@ -17,12 +17,12 @@ namespace FenriLor
             // Element zero is the executable path, so the settings file path, if given, is at
             // index one.
             String[] arguments = Environment.GetCommandLineArgs();
-            ControllerApp controlerApp = new ControllerApp();
+            ControllerApp controllerApp = new ControllerApp();
             if (1 < arguments.Length)
             {
-                commandLineArgument = arguments[1].ToString();
+                commandLineArgument = arguments[1];
             }
-            controlerApp.ReadRegistry(commandLineArgument);
+            controllerApp.ReadRegistry(commandLineArgument);
             // Normally not reached, since ReadRegistry kills the process before it returns.
             Application.Run();
         }

@@ -19,14 +19,14 @@ namespace FenriLor
 		public const int SW_SHOWNORMAL = 1;
 		public const int WM_COPYDATA = 74;
 		public const string def_TagWndTitle = "Welsarix IP Printer";
-		public const int def_TagWndMsgID = 32769 - 1;
+		public const int def_TagWndMsgID = 0x8000;
 		public const string def_ClipboardFormat = "Your Virtual Printer Example Clipboard Format";
 		public string fileName = string.Empty;
 		public string iniFileName = string.Empty;
 		public bool isWebClient;
 		public bool ishold;
 		public int count;
-		private long _Compression = 2;
+		private long _Compression = (long)EncoderValue.CompressionLZW;
 		private long _hRes = 100;
 		private long _vRes = 100;
 		public System.Collections.ArrayList arraylist = new System.Collections.ArrayList();
@@ -148,7 +148,6 @@ namespace FenriLor
 				cntxMenu.MenuItems[2].Checked = false;
 				if (arraylist.Count > 1)
 				{
-					var res = arraylist.ToArray();
 					var files = (string[])arraylist.ToArray(typeof(string));
 					JoinTiff(files, output, false);
 					ProcessArgument(output, 1);
@@ -340,13 +339,13 @@ namespace FenriLor
 			float height = 11.7f;
 			SizeF letterSize = new SizeF(width, height);
 			Size bitMapSize = new Size((int)(letterSize.Width * hRes), (int)(letterSize.Height * vRes));
-			int height_px = bitMapSize.Width;
-			int width_px = bitMapSize.Height;
+			int width_px = bitMapSize.Width;
+			int height_px = bitMapSize.Height;
 
-			double aspect = (double)1728 / height_px;
+			double aspect = 1728.0 / width_px;
 
 			int JBIG_width = 1728;
-			int JBIG_height = (int)(width_px * aspect);
+			int JBIG_height = (int)(height_px * aspect);
 
 			Bitmap scaled = img.Clone() as Bitmap;
 			if (img.Height != JBIG_height || img.Width != JBIG_width)
@@ -391,12 +390,11 @@ namespace FenriLor
 				source = original;
 				if (original.PixelFormat != System.Drawing.Imaging.PixelFormat.Format32bppArgb)
 				{
-					source = null;
 					source = new Bitmap(original.Width, original.Height, PixelFormat.Format32bppArgb);
 					source.SetResolution(original.HorizontalResolution, original.VerticalResolution);
 					using (Graphics g = Graphics.FromImage(source))
 					{
-						g.DrawImageUnscaled(original, (int)0, (int)0);
+						g.DrawImageUnscaled(original, 0, 0);
 					}
 				}
 
@@ -441,11 +439,11 @@ namespace FenriLor
 					pixel = 0;
 					bits = 128;//first bit is 0x80
 
-					toggle_a = toggle_a ? false : true;
+					toggle_a = !toggle_a;
 
 					for (int x = 0; x < width; x++)
 					{
-						toggle_b = toggle_b ? false : true;
+						toggle_b = !toggle_b;
 
 						threshold = r.Next(4);
                         //three bit mask
@@ -454,12 +452,12 @@ namespace FenriLor
 						bool whiteMask2 = ((sourceBits[sourceIndex] & sourceBits[sourceIndex + 1] & sourceBits[sourceIndex + 2] & mask1[threshold]) == mask1[threshold]);
 						if (whiteMask0 || (whiteMask1 && (toggle_b || toggle_a)) || whiteMask2)
 						{
-							pixel += (byte)bits;//leave white space light
+							pixel += bits;//leave white space light
 
 						}
 						if (bits == 1)
 						{
-							bitonalBits[destIndex] = (pixel);
+							bitonalBits[destIndex] = pixel;
 							destIndex++;
 							pixel = 0;
 							bits = 128;
@@ -474,7 +472,7 @@ namespace FenriLor
 					if (bits != 128)
 					{
 						//flush any unfinished byte
-						bitonalBits[destIndex] = (pixel);
+						bitonalBits[destIndex] = pixel;
 					}
 				}
 				// Copy the bitmap to the bits array
@@ -503,24 +501,23 @@ namespace FenriLor
 
 		public void ProcessArgument(string commandLineArgs)
 		{
-			string commandLineArg = commandLineArgs;
 			LoadInfoFromIni(commandLineArgs);
 
 			if (isWebClient == true && ishold == false)
 			{
 				LoadWebClient();
-				DeleteFile(fileName, commandLineArg);
+				DeleteFile(fileName, commandLineArgs);
 			}
 			else if (isWebClient == false && ishold == false)
 			{
 				new ContObject.ContObject().addattachment(ImgFileName);
-				DeleteFile(ImgFileName, commandLineArg);
+				DeleteFile(ImgFileName, commandLineArgs);
 			}
 			else
 			{
 				count++;
 				arraylist.Add(ImgFileName);
-				iniArrayList.Add(commandLineArg);
+				iniArrayList.Add(commandLineArgs);
 			}
 		}
 
