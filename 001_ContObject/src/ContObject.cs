@@ -152,11 +152,8 @@ namespace ContObject
               Microsoft.Office.Interop.Outlook.Application appOutlook =
                 new Microsoft.Office.Interop.Outlook.ApplicationClass();
               MailItem mailItem = (MailItem)appOutlook.CreateItem(OlItemType.olMailItem);
-              string strPath = filename;
-              string fileName = filename;
               int ole = 1;
-              Microsoft.Office.Interop.Outlook.Attachment oAttach =
-              mailItem.Attachments.Add(strPath, ole, 1, fileName);
+              mailItem.Attachments.Add(filename, ole, 1, filename);
               ((_MailItem)mailItem).Display(true);
               }
               catch (System.Exception)
