@@ -44,7 +44,7 @@ namespace WebPrintClient
         private FServers servers = new FServers();
         private string locale = "en-US";
 
-        #region LangRev1
+        #region Constructor
 
         public Form1(string[] path)
         {
@@ -58,7 +58,7 @@ namespace WebPrintClient
 
             try
             {
-                filepath = path[0].ToString();
+                filepath = path[0];
 
                 LoadConfiguration();
                 LoadProfiles();
@@ -297,8 +297,6 @@ namespace WebPrintClient
 
         private void LoadConfiguration()
         {
-            string path = string.Empty;
-
             cboServerList.Items.Clear();
             cboLoginServer.Items.Clear();
 
@@ -320,8 +318,8 @@ namespace WebPrintClient
                         {
                             for (int i = 0; i < servers.WelsaRixServer.Count; i++)
                             {
-                                cboLoginServer.Items.Add(servers.WelsaRixServer[i] as fServer);
-                                cboServerList.Items.Add(servers.WelsaRixServer[i] as fServer);
+                                cboLoginServer.Items.Add(servers.WelsaRixServer[i]);
+                                cboServerList.Items.Add(servers.WelsaRixServer[i]);
                             }
 
                             if (servers.WelsaRixServer.Count > 0)
@@ -625,8 +623,6 @@ namespace WebPrintClient
 
         private void UpdateLocale(string culture)
         {
-            string returnString = string.Empty;
-
             try
             {
                 Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
@@ -984,7 +980,7 @@ namespace WebPrintClient
 
         private void btnRemoveSvr_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(WebPrintClient.Properties.Resources.RemoveServer.ToString(), "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
+            if (MessageBox.Show(WebPrintClient.Properties.Resources.RemoveServer, "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
             {
                 try
                 {
