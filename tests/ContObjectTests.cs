@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>001 ContObject: C1 (settings file by route) and C2 (release of the queue).</summary>
+    /// <summary>001 ContObject: a settings file by its route, and the release of the queue.</summary>
     public class ContObjectTests
     {
         public ContObjectTests()

@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 002 FenriLor, F1: one printed job by the route and hold state in the registry. FenriLor ends
+    /// 002 FenriLor: one printed job by the route and hold state in the registry. FenriLor ends
     /// itself with Kill, so it runs as a child process and exits with 137.
     /// </summary>
     public class FenriLorTests

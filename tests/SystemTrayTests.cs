@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 004 FxIPPrinSysTray, T1-T7. The menu is reached as the icon's context menu would reach it,
+    /// 004 FxIPPrinSysTray. The menu is reached as the icon's context menu would reach it,
     /// through its items; the icon's click handler is raised as the icon would raise it.
     /// </summary>
     public class SystemTrayTests : IDisposable

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>003 UninstallVirtulPrinter, U1: the product's registry keys are deleted.</summary>
+    /// <summary>003 UninstallVirtulPrinter: the product's registry keys are deleted.</summary>
     public class UninstallTests
     {
         private readonly string eventLog = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 005 WebPrint, W1-W7, with the fax server stand-in where a file is sent. The pages that follow a
+    /// 005 WebPrint, with the fax server stand-in where a file is sent. The pages that follow a
     /// send are the browser's, which Mono cannot show.
     /// </summary>
     public class WebPrintTests : IDisposable
