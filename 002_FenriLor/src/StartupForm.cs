@@ -256,7 +256,7 @@ namespace FenriLor
 										original.RotateFlip(RotateFlipType.Rotate90FlipNone);
 									}
 								}
-								bNextPage = ScaleImage(original, (float)_hRes, (float)_vRes);
+								bNextPage = ScaleImage(original, _hRes, _vRes);
 								if (bNextPage.PixelFormat != PixelFormat.Format1bppIndexed)
 								{
 									bFinal = ConvertToBitonal(bNextPage);
